@@ -12,23 +12,21 @@ namespace ValidationSystem.Web
     [Shared]
     public static class ProductNameValidator
     {
-        public static bool QueryCheck(string productName, ValidationContext context, out ValidationResult result)
+        public static ValidationResult QueryCheck(string productName, ValidationContext context)
         {
             string[] queryWords = { "Select", "Where", "Delete", "Create" };
 
             foreach (string queryWord in queryWords)
             {
                 // Contains is case-sensitive, so "select" passes while "Select" fails; a null name
-                // throws here.
+                // never gets here, as Required is checked first.
                 if (productName.Contains(queryWord))
                 {
-                    result = new ValidationResult("Tehlikeli kelimeler yer almakta");
-                    return false;
+                    return new ValidationResult("Tehlikeli kelimeler yer almakta");
                 }
             }
 
-            result = null;
-            return true;
+            return ValidationResult.Success;
         }
     }
 }

@@ -98,8 +98,8 @@ namespace ValidationSystem.Web
         }
         
         /// <summary>
-        /// QueryCheck runs together with Required; it receives the raw value, so a null name
-        /// reaches it too.
+        /// QueryCheck runs after Required; a null name gets Required's message and does not reach
+        /// QueryCheck.
         /// </summary>
         [CustomValidation(typeof(ProductNameValidator), "QueryCheck")]
         [DataMember()]
@@ -168,8 +168,8 @@ namespace ValidationSystem.Web
         }
         
         /// <summary>
-        /// The pattern is checked against the number's text and is anchored only at the start, so
-        /// it requires at least two leading digits: 5 fails, 12 and 123 pass.
+        /// The pattern is checked against the number's text and must match all of it, so it
+        /// requires exactly two digits: 5 and 123 fail, 12 passes.
         /// </summary>
         [DataMember()]
         [RegularExpression("^\\d{2}")]
@@ -196,7 +196,7 @@ namespace ValidationSystem.Web
         /// Inclusive bounds: 0 and 300 are accepted, 300.01 is rejected.
         /// </summary>
         [DataMember()]
-        [Range(0, 300)]
+        [Range(typeof(decimal), "0", "300")]
         [Required()]
         public Nullable<decimal> UnitPrice
         {

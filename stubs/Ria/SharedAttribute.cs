@@ -1,0 +1,12 @@
+// Replacement for the RIA Services preview's System.Web.Ria.Data.SharedAttribute: marks code that the
+// client and the site both compile.
+namespace System.Web.Ria.Data
+{
+    /// <summary>
+    /// Marks a class whose code is shared by the client and the site.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class SharedAttribute : Attribute
+    {
+    }
+}
