@@ -54,10 +54,10 @@ namespace ValidationSystem
             try
             {
                 string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
-                // Double quotes and CRLF are replaced because the message is spliced into a
-                // double-quoted script string; a raw quote or newline there would break the
-                // script.
-                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
+                // Double quotes and line breaks (CRLF or LF) are replaced because the message is
+                // spliced into a double-quoted script string; a raw quote or newline there would
+                // break the script.
+                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n").Replace("\n", @"\n");
 
                 // Any failure while raising the browser error is swallowed so reporting cannot
                 // cause a second unhandled exception.

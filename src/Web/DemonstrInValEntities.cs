@@ -5,7 +5,7 @@ namespace ValidationSystem.Web
     using Microsoft.EntityFrameworkCore;
 
     /// <summary>
-    /// The data model over the Northwind Products table; the database is created with a few of its rows.
+    /// The data model over the Northwind Products table, with a few of its rows.
     /// </summary>
     public class DemonstrInValEntities : DbContext
     {
@@ -21,7 +21,6 @@ namespace ValidationSystem.Web
             modelBuilder.Entity<Products>().HasData(
                 new Products { ProductID = 24, ProductName = "Guaraná Fantástica", SupplierID = 10, CategoryID = 1, QuantityPerUnit = "12 - 355 ml cans", UnitPrice = 4.5m, UnitsInStock = 20, UnitsOnOrder = 0, ReorderLevel = 0, Discontinued = true },
                 new Products { ProductID = 25, ProductName = "NuNuCa Nuß-Nougat-Creme", SupplierID = 11, CategoryID = 3, QuantityPerUnit = "20 - 450 g glasses", UnitPrice = 14m, UnitsInStock = 76, UnitsOnOrder = 0, ReorderLevel = 30, Discontinued = false },
-                new Products { ProductID = 31, ProductName = "Gorgonzola Telino", SupplierID = 14, CategoryID = 4, QuantityPerUnit = "12 - 100 g pkgs", UnitPrice = 12.5m, UnitsInStock = 0, UnitsOnOrder = 70, ReorderLevel = 20, Discontinued = false },
                 new Products { ProductID = 38, ProductName = "Côte de Blaye", SupplierID = 18, CategoryID = 1, QuantityPerUnit = "12 - 75 cl bottles", UnitPrice = 263.5m, UnitsInStock = 17, UnitsOnOrder = 0, ReorderLevel = 15, Discontinued = false });
         }
     }

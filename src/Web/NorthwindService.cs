@@ -22,8 +22,8 @@ namespace ValidationSystem.Web
         }
 
         /// <summary>
-        /// Validates each inserted and updated product with the client's rules, then stores all changes at
-        /// once; a broken rule throws <see cref="ValidationException"/> and nothing is stored.
+        /// Checks each inserted and updated product with the client's rules, then stores all changes;
+        /// a broken rule throws <see cref="ValidationException"/> and nothing is stored.
         /// </summary>
         public void Submit(IList<ChangeSetEntry> changeSet)
         {
@@ -51,7 +51,7 @@ namespace ValidationSystem.Web
     }
 
     /// <summary>
-    /// One change of a submit: "New", "Modified" or "Deleted", and the product.
+    /// Operation: "New", "Modified" or "Deleted".
     /// </summary>
     public class ChangeSetEntry
     {

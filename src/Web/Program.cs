@@ -1,6 +1,5 @@
 namespace ValidationSystem.Web
 {
-    using System;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
     using System.Linq;
@@ -21,11 +20,11 @@ namespace ValidationSystem.Web
         }
 
         /// <summary>
-        /// Builds the site and creates the database with its rows when it does not exist yet.
+        /// Builds the site; the database is created with its rows if missing.
         /// </summary>
         public static WebApplication Build(string[] args)
         {
-            WebApplicationBuilder builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
+            WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
             builder.Services.AddDbContext<DemonstrInValEntities>(options => options.UseSqlite(builder.Configuration.GetConnectionString("DemonstrInValEntities")));
             builder.Services.AddScoped<NorthwindService>();
             WebApplication app = builder.Build();

@@ -1,31 +1,26 @@
 // Replacement for the RIA Services preview's client DomainClient and HttpDomainClient
 // (System.Windows.Ria.Data): how a DomainContext reaches its domain service.
-using System.IO;
 using System.Net.Http;
 using System.Text;
 
 namespace System.Windows.Ria.Data
 {
-    /// <summary>
-    /// Carries queries and change sets to a domain service as JSON.
-    /// </summary>
     public abstract class DomainClient
     {
         /// <summary>
-        /// Runs the named query: {"type": entity type name, "entities": [...]}.
+        /// Answers {"type": entity type name, "entities": [...]}.
         /// </summary>
         public abstract string Query(string queryName);
 
         /// <summary>
-        /// Sends [{"operation": "New", "Modified" or "Deleted", "entity": {...}}, ...]: the stored
-        /// entities in the same order, or a throw with the site's message.
+        /// Sends [{"operation": "New", "Modified" or "Deleted", "entity": {...}}, ...]; answers the
+        /// stored entities in that order, or throws the site's refusal.
         /// </summary>
         public abstract string Submit(string changeSet);
     }
 
     /// <summary>
-    /// Reaches the domain service over HTTP; a relative address is resolved against the site the
-    /// application came from, the SITE_ADDRESS setting (default http://localhost:5000/).
+    /// A relative address is resolved against the site: SITE_ADDRESS, default http://localhost:5000/.
     /// </summary>
     public sealed class HttpDomainClient : DomainClient
     {
@@ -52,7 +47,7 @@ namespace System.Windows.Ria.Data
         {
             using (HttpResponseMessage response = Http.Send(request))
             {
-                string answer = new StreamReader(response.Content.ReadAsStream()).ReadToEnd();
+                string answer = response.Content.ReadAsStringAsync().Result;
                 if (!response.IsSuccessStatusCode)
                 {
                     throw new InvalidOperationException(answer);

@@ -10,9 +10,6 @@ using System.Text.Json;
 
 namespace System.Windows.Ria.Data
 {
-    /// <summary>
-    /// The client side of a domain service: a cache of entities, loads into it and a submit of its changes.
-    /// </summary>
     public abstract class DomainContext
     {
         private readonly DomainClient domainClient;
@@ -28,8 +25,7 @@ namespace System.Windows.Ria.Data
         protected abstract EntityContainer CreateEntityContainer();
 
         /// <summary>
-        /// Runs the named query, applies the query composed on its root to what it returned, and caches
-        /// each entity not cached yet; a cached one keeps its current values.
+        /// Applies the composed query to what the named query returned; a cached entity keeps its values.
         /// </summary>
         protected void Load(string queryName, IDictionary<string, object> parameters, IQueryable query, MergeOption mergeOption, object userState)
         {
@@ -48,8 +44,7 @@ namespace System.Windows.Ria.Data
         }
 
         /// <summary>
-        /// Validates each added and edited entity whole, sends all changes and takes back what the
-        /// domain service stored, such as new keys.
+        /// Validates each added and edited entity, sends the changes and takes back what was stored.
         /// </summary>
         public void SubmitChanges()
         {
@@ -91,7 +86,7 @@ namespace System.Windows.Ria.Data
         }
 
         /// <summary>
-        /// Puts the loaded entities in place of the root that a query was composed on.
+        /// Puts the loaded entities in place of the query's root.
         /// </summary>
         private sealed class QueryRoot : ExpressionVisitor
         {

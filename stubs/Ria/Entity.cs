@@ -5,13 +5,10 @@ using System.ComponentModel.DataAnnotations;
 
 namespace System.Windows.Ria.Data
 {
-    /// <summary>
-    /// Base of the generated entities: a data member is validated before it is set and its change tracked.
-    /// </summary>
     public abstract class Entity : INotifyPropertyChanged
     {
         /// <summary>
-        /// Set while loaded or returned values are copied in, which neither validates nor marks a change.
+        /// Set while loaded or stored values are copied in: no validation, no change.
         /// </summary>
         [ThreadStatic]
         internal static bool Materialising;
@@ -43,16 +40,10 @@ namespace System.Windows.Ria.Data
 
         protected void RaiseDataMemberChanged(string propertyName)
         {
-            if (this.PropertyChanged != null)
-            {
-                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
-            }
+            this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 
-    /// <summary>
-    /// What a submit does with the entity; the site reads these names.
-    /// </summary>
     internal enum EntityState
     {
         Unmodified,

@@ -25,9 +25,6 @@ namespace System.Windows.Ria.Data
             return this.lists.Single(list => list.EntityType.Name == typeName);
         }
 
-        /// <summary>
-        /// The added, edited and removed entities of every list.
-        /// </summary>
         internal List<Entity> GetChanges()
         {
             return this.lists.SelectMany(list => list.Entities.Where(entity => entity.State != EntityState.Unmodified).Concat(list.Removed)).ToList();
@@ -47,9 +44,6 @@ namespace System.Windows.Ria.Data
             this.EntityType = entityType;
         }
 
-        /// <summary>
-        /// Caches a loaded entity unless one with its identity is cached already.
-        /// </summary>
         internal void Merge(Entity entity)
         {
             if (!this.Entities.Concat(this.Removed).Any(cached => object.Equals(cached.GetIdentity(), entity.GetIdentity())))
@@ -76,9 +70,6 @@ namespace System.Windows.Ria.Data
             this.Entities.Add(entity);
         }
 
-        /// <summary>
-        /// Removes the entity; a loaded one is deleted on the site by the next submit.
-        /// </summary>
         public void Remove(T entity)
         {
             if (this.Entities.Remove(entity) && entity.State != EntityState.New)

@@ -2,9 +2,6 @@
 // client and the site both compile.
 namespace System.Web.Ria.Data
 {
-    /// <summary>
-    /// Marks a class whose code is shared by the client and the site.
-    /// </summary>
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class SharedAttribute : Attribute
     {

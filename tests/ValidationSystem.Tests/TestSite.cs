@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
+using ValidationSystem.Web;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,7 +28,16 @@ namespace ValidationSystem.Tests
             Environment.SetEnvironmentVariable("SITE_ADDRESS", this.Address);
         }
 
+        public const string Service = "DataService.axd/ValidationSystem-Web-NorthwindService/";
+
         public string Address { get; private set; }
+
+        public static NorthwindContext Load()
+        {
+            NorthwindContext context = new NorthwindContext();
+            context.LoadProducts();
+            return context;
+        }
 
         public void Dispose()
         {
