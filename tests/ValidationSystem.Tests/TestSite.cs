@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Data.Sqlite;
 using ValidationSystem.Web;
 using Xunit;
 
@@ -42,6 +43,7 @@ namespace ValidationSystem.Tests
         public void Dispose()
         {
             this.app.DisposeAsync().AsTask().Wait();
+            SqliteConnection.ClearAllPools();
             File.Delete(this.database);
         }
     }
